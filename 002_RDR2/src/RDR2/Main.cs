@@ -4,6 +4,7 @@ using RDR2.UI;
 using SharpDX.XInput;
 using System;
 using System.Windows.Forms;
+using Screen = RDR2.UI.Screen;
 
 namespace RDR2
 {
