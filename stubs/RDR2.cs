@@ -54,7 +54,7 @@ namespace RDR2.Math
         public float X, Y, Z;
         public static readonly Vector3 Zero;
 
-        public float DistanceTo(Vector3 v) => (float)System.Math.Sqrt(DistanceTo2D(v) * DistanceTo2D(v) + (Z - v.Z) * (Z - v.Z));
+        public float DistanceTo(Vector3 v) => (float)System.Math.Sqrt((X - v.X) * (X - v.X) + (Y - v.Y) * (Y - v.Y) + (Z - v.Z) * (Z - v.Z));
         public float DistanceTo2D(Vector3 v) => (float)System.Math.Sqrt((X - v.X) * (X - v.X) + (Y - v.Y) * (Y - v.Y));
 
         public static bool operator ==(Vector3 a, Vector3 b) => a.X == b.X && a.Y == b.Y && a.Z == b.Z;

@@ -41,6 +41,7 @@ public class Tests
     [InlineData("", "IsOnHorse true", "down R")]
     [InlineData(HorseRagdoll, "IsOnHorse true", "down R", "down E")]
     [InlineData(Ragdoll, "IsVaulting true", "pad B")]
+    [InlineData("", "IsOnHorse true", "pad B")]
     [InlineData(HorseRagdoll, "IsOnHorse true", "pad A, B")]
     [InlineData(Ragdoll, "IsInAir true", "down R", "up R", "IsRagdoll false")]
     public void RagdollRules(string printed, params string[] lines) => Assert.Equal(printed, Run(typeof(RDR2.Main), lines));
