@@ -15,7 +15,7 @@ namespace ScriptHost
 {
     public static class Host
     {
-        public static TextWriter Out = Console.Out;
+        public static TextWriter Out;
 
         static void Main(string[] args) => Run(args, Console.In, Console.Out);
 

@@ -81,7 +81,7 @@ namespace RDR2.Native
 
     public static class Function
     {
-        // Getters write the player's ped into their OutputArgument; the rest act and print a line.
+        // Getters write the player's ped's weapon or last impact into their OutputArgument; the rest act and print a line.
         public static void Call(Hash hash, params object[] args)
         {
             var ped = Game.Player.Character;
