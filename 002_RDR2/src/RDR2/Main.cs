@@ -14,8 +14,8 @@ namespace RDR2
         /// Set on key down and cleared on key up, so each means the key is held right now. OnTick
         /// reads both every tick.
         /// </summary>
-        private volatile bool rToggled;
-        private volatile bool eToggled;
+        private volatile bool rHeld;
+        private volatile bool eHeld;
         private Controller controller;
         private Gamepad gamepad;
         private bool ragdoll;
@@ -26,8 +26,8 @@ namespace RDR2
         #region EventHandlers
        public Main()
         {
-            rToggled = false;
-            eToggled = false;
+            rHeld = false;
+            eHeld = false;
             KeyDown += OnKeyDown;
             KeyUp += OnKeyUp;
             random = new Random();
@@ -42,8 +42,8 @@ namespace RDR2
 
         private void OnKeyUp(object sender, KeyEventArgs e)
         {
-            if(e.KeyCode == Keys.R) { rToggled = false; }
-            if (e.KeyCode == Keys.E) { eToggled = false; }
+            if(e.KeyCode == Keys.R) { rHeld = false; }
+            if (e.KeyCode == Keys.E) { eHeld = false; }
         }
 
         private void OnTick(object sender, EventArgs e)
@@ -67,7 +67,7 @@ namespace RDR2
                 }
             }
 
-            if (actionR || rToggled)
+            if (actionR || rHeld)
             {
                 // Skipping a ped already ragdolled keeps a held button from restarting the fall on
                 // every tick.
@@ -85,7 +85,7 @@ namespace RDR2
                     {
                         // On horseback both buttons must be held. Standing on foot triggers
                         // nothing.
-                        if (player.IsOnHorse && (actionE || eToggled))
+                        if (player.IsOnHorse && (actionE || eHeld))
                         {
                             Ped rider = player.CurrentMount;
 
@@ -100,12 +100,12 @@ namespace RDR2
 
         private void OnKeyDown(object sender, KeyEventArgs e)
         {
-            if (e.KeyCode == Keys.R) { rToggled = true; }
-            else if (e.KeyCode == Keys.E) { eToggled = true; }
+            if (e.KeyCode == Keys.R) { rHeld = true; }
+            else if (e.KeyCode == Keys.E) { eHeld = true; }
 
 
             // R is marked held just above, so pressing R while Ctrl is down flips the setting.
-            if (e.Control && rToggled)
+            if (e.Control && rHeld)
             {
                 if (EuphoriaOn == true)
                 {
