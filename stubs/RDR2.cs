@@ -36,7 +36,6 @@ namespace RDR2
         public bool IsVaulting { get; set; }
         public bool IsInAir { get; set; }
         public bool IsOnHorse { get; set; }
-        public Ped CurrentMount { get; set; }
         // What the weapon natives read; set from the host's lines.
         public int Weapon { get; set; }
         public Vector3 LastWeaponImpact { get; set; }

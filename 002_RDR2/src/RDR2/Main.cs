@@ -35,7 +35,7 @@ namespace RDR2
             controller = new Controller(UserIndex.One);
             // One-millisecond interval makes OnTick run as often as the script host allows, so a
             // held button is seen almost every frame.
-            Interval = (1);
+            Interval = 1;
 
             
         }
@@ -87,8 +87,6 @@ namespace RDR2
                         // nothing.
                         if (player.IsOnHorse && (actionE || eHeld))
                         {
-                            Ped rider = player.CurrentMount;
-
                             // The second time value is 4000 here, against 1500 for vaulting and
                             // mid-air falls.
                             Function.Call(Hash.SET_PED_TO_RAGDOLL, player, 1500, 4000, EuphoriaOn, EuphoriaOn, EuphoriaOn, EuphoriaOn);
